@@ -310,7 +310,7 @@ namespace OVERKILL2
                     break;
 
                 case GameState.gamePlay:
-                    backgroundColour = new Color(255, 255, 255, blackAlpha);
+                    backgroundColour = new Color((byte)255, (byte)255, (byte)255, blackAlpha);
 
                     // While respawning, the background fades to black, then waits blackTimer
                     // frames with the field cleared before respawning.
