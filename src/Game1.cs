@@ -310,7 +310,7 @@ namespace OVERKILL2
                     break;
 
                 case GameState.gamePlay:
-                    backgroundColour = new Color((byte)255, (byte)255, (byte)255, blackAlpha);
+                    backgroundColour = Color.White * (blackAlpha / 255f);
 
                     // While respawning, the background fades to black, then waits blackTimer
                     // frames with the field cleared before respawning.
@@ -381,7 +381,7 @@ namespace OVERKILL2
                         spriteManager.Enabled = false;
                         // Dims the background while paused; the pause branch restores it to
                         // blackAlpha.
-                        backgroundColour.A = 170;
+                        backgroundColour = Color.White * (170 / 255f);
                         gameState = GameState.pause;
                     }
                     break;
