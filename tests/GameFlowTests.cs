@@ -276,9 +276,7 @@ namespace Shooter.Tests
         {
             GameDriver driver = new GameDriver();
             driver.ToPlay();
-            BeatTheBoss(driver);
-            driver.Until(() => ((GameStatsScreenComponent)driver.Get("gameStatsScreenComponent")).isDone, 400);
-            driver.Press(GameDriver.Start);
+            ThroughTheStats(driver);
             Assert.Equal("endOfTrial", driver.State);
 
             TextWriter console = Console.Out;
@@ -311,9 +309,7 @@ namespace Shooter.Tests
             Assert.Equal(SpriteManager.GameLevel.level3, driver.Sprites.currentLevel);
             Assert.Same(driver.Sound.BGM[3], MediaPlayer.Queue.ActiveSong);
 
-            BeatTheBoss(driver);
-            driver.Until(() => ((GameStatsScreenComponent)driver.Get("gameStatsScreenComponent")).isDone, 400);
-            driver.Press(GameDriver.Start);
+            ThroughTheStats(driver);
             Assert.Equal("finalScreen", driver.State);
 
             driver.Press(GameDriver.A);
@@ -335,6 +331,13 @@ namespace Shooter.Tests
                 boss.handleCollision();
             }
             driver.Until(() => driver.State == "statsScreen", 1000);
+        }
+
+        static void ThroughTheStats(GameDriver driver)
+        {
+            BeatTheBoss(driver);
+            driver.Until(() => ((GameStatsScreenComponent)driver.Get("gameStatsScreenComponent")).isDone, 400);
+            driver.Press(GameDriver.Start);
         }
 
         static int Score(SpriteManager sprites)
