@@ -14,7 +14,6 @@ namespace OVERKILL2
         /// </summary>
         const int fireInterval = 60;
 
-        int maxEnemies;
         int[] framesSinceFired;
         Vector2 vectorToFace;
 
@@ -24,7 +23,6 @@ namespace OVERKILL2
         public EnemeyHandler(int maxEnemies, int maxEnemyBullets, Texture2D enemySheet, Texture2D enemyExplosionSheet,
                              Texture2D bossExplosionSheet, Texture2D bulletSheet, Texture2D bossSheet, Texture2D blueSquare)
         {
-            this.maxEnemies = maxEnemies;
             this.framesSinceFired = new int[maxEnemies];
             this.theEnemies = new EnemyObject[maxEnemies];
             for (int i = 0; i < maxEnemies; i++)
@@ -37,7 +35,7 @@ namespace OVERKILL2
 
         public void Update(GameTime gameTime)
         {
-            for (int i = 0; i < maxEnemies; i++)
+            for (int i = 0; i < theEnemies.Length; i++)
             {
                 EnemyObject enemy = theEnemies[i];
                 if (enemy.isAlive && enemy.isToFacePlayer)
