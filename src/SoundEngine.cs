@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Media;
@@ -40,10 +41,12 @@ namespace OVERKILL2
             waveBank = new WaveBank(audioEngine, "Content/Audio/Sounds.xwb");
             soundBank = new SoundBank(audioEngine, "Content/Audio/Sounds.xsb");
 
+            // Songs are read straight from the file, so their path is taken from the game's own
+            // folder rather than from wherever it was started.
             BGM = new Song[4];
             for (int level = 1; level < BGM.Length; level++)
             {
-                BGM[level] = Song.FromUri("level" + level, new Uri("Content/Music/level" + level + ".ogg", UriKind.Relative));
+                BGM[level] = Song.FromUri("level" + level, new Uri(Path.Combine(AppContext.BaseDirectory, "Content/Music/level" + level + ".ogg")));
             }
 
             ResetCues();
