@@ -17,6 +17,8 @@ namespace Shooter.Tests
         [Fact]
         public void SplashPlaysItsCueThenTheTitleFollows()
         {
+            // Started from another folder, as the README's dotnet run does.
+            Directory.SetCurrentDirectory(Path.GetTempPath());
             GameDriver driver = new GameDriver();
             Assert.Equal(1280, driver.Game.GraphicsDevice.PresentationParameters.BackBufferWidth);
             Assert.Equal(720, driver.Game.GraphicsDevice.PresentationParameters.BackBufferHeight);
