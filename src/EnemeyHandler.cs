@@ -94,12 +94,17 @@ namespace OVERKILL2
         /// <summary>
         /// A slot is free once its enemy is dead and its explosion has finished.
         /// </summary>
+        static bool isFree(EnemyObject enemy)
+        {
+            return !enemy.isAlive && enemy.explosion.isDone;
+        }
+
         public int howManyAvailableEnemies()
         {
             int available = 0;
             foreach (EnemyObject enemy in theEnemies)
             {
-                if (!enemy.isAlive && enemy.explosion.isDone)
+                if (isFree(enemy))
                 {
                     available++;
                 }
@@ -108,13 +113,13 @@ namespace OVERKILL2
         }
 
         /// <summary>
-        /// The first free slot by the same rule as howManyAvailableEnemies, or null when none is.
+        /// The first free slot, or null when none is.
         /// </summary>
         public EnemyObject findAvailableEnemy()
         {
             foreach (EnemyObject enemy in theEnemies)
             {
-                if (!enemy.isAlive && enemy.explosion.isDone)
+                if (isFree(enemy))
                 {
                     return enemy;
                 }
