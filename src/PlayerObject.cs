@@ -60,7 +60,7 @@ namespace OVERKILL2
 
         public PlayerIndex PlayerOne { get; private set; }
         public int lives { get; private set; }
-        public int totalShotsFired { get; private set; }
+        public int totalShotsFired { get; set; }
 
         public PlayerObject(Texture2D spriteTexture, float speed, int MaxBullets, Texture2D bulletTexture, Texture2D explosion, Texture2D fireArrows, int maxLives)
         {
@@ -650,15 +650,17 @@ namespace OVERKILL2
         public void respawn(Song songToResume)
         {
             MediaPlayer.Play(songToResume);
-            // The Scale is applied to SpriteRect, which is already scaled. At 0.5 with a 90x67
-            // rect this gives (617.5, 327.5), slightly left of the 640x360 centre.
-            Position = new Vector2(640 - (SpriteRect.Width * Scale) / 2, 360 - (SpriteRect.Height * Scale));
+            // SpriteRect is already scaled, so a 90x67 rect puts the ship at (595, 327), centred
+            // on 640x360.
+            Position = new Vector2(640 - SpriteRect.Width / 2, 360 - SpriteRect.Height / 2);
             
             isAlive = true;
             isPlayerRespawning = false;
-            // Respawn always faces front, but the arrow rotation is not reset, so the arrows show
-            // the old direction until the next change.
+            // The death explosion is not drawn over the new ship.
+            showExplosion = false;
+            // Respawn always faces front, and the arrows turn to match.
             currentFireDirection = fireDirection.front;
+            setFireArrowRotation();
 
 
 
@@ -727,7 +729,7 @@ namespace OVERKILL2
         public void resetPosition()
         {
             //set player Position
-            Position = new Vector2(640 - (SpriteRect.Width * Scale) / 2, 360 - (SpriteRect.Height * Scale));
+            Position = new Vector2(640 - SpriteRect.Width / 2, 360 - SpriteRect.Height / 2);
             currentFireDirection = fireDirection.front;
         }
 

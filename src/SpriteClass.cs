@@ -75,7 +75,7 @@ namespace OVERKILL2
         public void LoadSpriteImage(ContentManager theContentManager, string assetName)
         {
 
-            theContentManager.Load<Texture2D>(assetName);
+            SpriteTexture = theContentManager.Load<Texture2D>(assetName);
         }
 
         public void setSoundEngine(SoundEngine soundEngine)

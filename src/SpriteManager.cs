@@ -1146,11 +1146,17 @@ namespace OVERKILL2
         }
 
         /// <summary>
-        /// These counters feed the stats screen. playerShotsFired is never increased in this class.
+        /// These counters feed the stats screen. Shots fired are counted by the player, whose
+        /// count is reset here too; playerShotsFired is never increased in this class.
         /// </summary>
         public void resetGameStatsScreenComponentVariables()
         {
             playerShotsFired = 0;
+            // Initialize runs this before LoadContent has made the player.
+            if (thePlayer != null)
+            {
+                thePlayer.totalShotsFired = 0;
+            }
             playerShotsHit = 0;
             enemiesDestroyed = 0; 
         }

@@ -180,6 +180,7 @@ namespace Shooter.Tests
             Assert.False(sprites.theEnemyHandler.theEnemies[0].isAlive);
             driver.Until(() => player.isAlive, 200);
             Assert.Equal(9, player.lives);
+            Assert.False((bool)typeof(PlayerObject).GetField("showExplosion", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(player));
             Assert.Equal(MediaState.Playing, MediaPlayer.State);
             Assert.Same(driver.Sound.BGM[1], MediaPlayer.Queue.ActiveSong);
 
@@ -234,6 +235,9 @@ namespace Shooter.Tests
         {
             GameDriver driver = new GameDriver();
             driver.ToPlay();
+            driver.Axis(GameDriver.RightTrigger, short.MaxValue);
+            driver.Until(() => driver.Sprites.thePlayer.totalShotsFired > 0, 20);
+            driver.Axis(GameDriver.RightTrigger, short.MinValue);
             BeatTheBoss(driver);
             GameStatsScreenComponent stats = (GameStatsScreenComponent)driver.Get("gameStatsScreenComponent");
             Assert.True(stats.Visible);
@@ -251,6 +255,12 @@ namespace Shooter.Tests
             driver.Frames(1);
             Assert.Equal("showCutScene", driver.State);
             Assert.Equal(2, (int)driver.Get("currentCutScene"));
+
+            // Level 2's stats count none of level 1's shots.
+            driver.Until(() => ((CutSceneDisplayObject)driver.Get("cutSceneDisplayObject")).isDone);
+            driver.Press(GameDriver.Start);
+            Assert.Equal(SpriteManager.GameLevel.level2, driver.Sprites.currentLevel);
+            Assert.Equal(0, driver.Sprites.thePlayer.totalShotsFired);
         }
 
         [Fact]
