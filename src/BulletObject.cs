@@ -161,7 +161,7 @@ namespace OVERKILL2
 
         /// <summary>
         /// Aims from the firer's centre toward theFiredAt at a fixed speed of 5. If the target is
-        /// that centre itself, the zero vector normalizes to NaN.
+        /// that centre itself there is no direction, and the bullet is not fired.
         /// </summary>
         public void fireAtVector(Vector2 theFiredAt, Rectangle theFiredFrom, int bulletType)
         {
@@ -173,6 +173,12 @@ namespace OVERKILL2
             Velocity.X = theFiredAt.X - (theFiredFrom.X + (theFiredFrom.Width / 2));
             Velocity.Y = theFiredAt.Y - (theFiredFrom.Y + (theFiredFrom.Height / 2));
             chooseBullet(bulletType);
+            // A zero vector would normalize to NaN and the bullet would never leave the screen.
+            if (Velocity == Vector2.Zero)
+            {
+                RemoveBullet();
+                return;
+            }
 
             //Now normalize the vector so the magnatude of the vector is one, this makes it easier to scale the vector to wanted length
             Velocity.Normalize();
@@ -195,6 +201,12 @@ namespace OVERKILL2
             Velocity.X = theFiredAt.X - (theFiredFrom.X + posToFireFrom.X);
             Velocity.Y = theFiredAt.Y - (theFiredFrom.Y + posToFireFrom.Y);
             chooseBullet(bulletType);
+            // As above, a target on the firing point does not fire.
+            if (Velocity == Vector2.Zero)
+            {
+                RemoveBullet();
+                return;
+            }
 
             //Now normalize the vector so the magnatde of the vector is one, this makes it easier to scale the vector to wanted length
             Velocity.Normalize();

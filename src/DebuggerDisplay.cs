@@ -20,6 +20,8 @@ namespace OVERKILL2
 
         Vector2 place1 = new Vector2(100, 150);
         Vector2 place2 = new Vector2(100, 170);
+        Vector2 place3 = new Vector2(100, 190);
+        Vector2 place4 = new Vector2(100, 210);
 
         public DebuggerDisplay(SpriteFont theFont)
         {
@@ -41,11 +43,11 @@ namespace OVERKILL2
             }
             if (displayItem3 != null)
             {
-                theSpriteBatch.DrawString(debugFont, displayItem3, place1, Color.White);
+                theSpriteBatch.DrawString(debugFont, displayItem3, place3, Color.White);
             }
             if(displayItem4 != null)
             {
-                theSpriteBatch.DrawString(debugFont, displayItem4, place1, Color.White);
+                theSpriteBatch.DrawString(debugFont, displayItem4, place4, Color.White);
             }
         }
 

@@ -372,7 +372,8 @@ namespace OVERKILL2
                     }
 
                     //Here we take inputs to pause the game
-                    if (ButtonHelper.WasButtonPressed(playerOne, Buttons.Start))
+                    // Only while still in play, so a win or game over on this frame is not paused.
+                    if (gameState == GameState.gamePlay && ButtonHelper.WasButtonPressed(playerOne, Buttons.Start))
                     {
                         if (MediaPlayer.State == MediaState.Playing)
                         {
