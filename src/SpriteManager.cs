@@ -205,17 +205,16 @@ namespace OVERKILL2
             //Check boss bullets for player collisions
             if(theEnemyHandler.theBoss.isAlive)
             {
-                // Only the first max_player_lives (10) entries of theBullets1 are checked, and the
-                // first 18 of theBullets2. Neither loop checks whether a bullet is alive before
-                // testing it against the player.
-                for (int i = 0; i < max_player_lives; i++)
+                // Neither loop checks whether a bullet is alive before testing it against the
+                // player.
+                for (int i = 0; i < BossClass.maxBullets1; i++)
                 {
                     if (thePlayer.checkForCollision(theEnemyHandler.theBoss.theBullets1[i].SpriteRect))
                     {
                         deathCollision();
                     }
                 }
-                for (int i = 0; i < 18; i++)
+                for (int i = 0; i < BossClass.maxBullets2; i++)
                 {
                     if (thePlayer.checkForCollision(theEnemyHandler.theBoss.theBullets2[i].SpriteRect))
                     {
@@ -555,14 +554,13 @@ namespace OVERKILL2
                     switch (currentCheckpoint)
                     {
                         case CheckPoint.one:
-                            // This reuses slot 20, the value of Max_Player_Bullets, as an enemy
-                            // index. The check runs every frame while spawnTimeCount is under 300,
-                            // so this type 4 enemy respawns whenever slot 20 is dead in that
-                            // window. It does not ask isEnemyAvailable, so it can respawn while
-                            // its explosion is still playing.
-                            if (spawnTimeCount < 300 && !theEnemyHandler.theEnemies[Max_Player_Bullets].isAlive)
+                            // The check runs every frame while spawnTimeCount is under 300, so
+                            // this type 4 enemy respawns whenever slot 20 is dead in that window.
+                            // It does not ask isEnemyAvailable, so it can respawn while its
+                            // explosion is still playing.
+                            if (spawnTimeCount < 300 && !theEnemyHandler.theEnemies[20].isAlive)
                             {
-                                theEnemyHandler.theEnemies[Max_Player_Bullets].spawnEnemy(
+                                theEnemyHandler.theEnemies[20].spawnEnemy(
                                     new Vector2(-100, 40),
                                     new Vector2(1, 0),                                            //Vector2 newVelocity
                                     4,                                                   //int type
@@ -888,11 +886,9 @@ namespace OVERKILL2
                             }
                             break;
                         case CheckPoint.two:
-                            // The spawn fires only when spawnTimeCount equals Max_Player_Bullets,
-                            // which is 20. Changing that bullet constant also moves this wave's
-                            // timing.
+                            // The wave spawns at frame 20 if slots 4 to 9 are all free.
                             if (isEnemyAvailable(4) && isEnemyAvailable(5) && isEnemyAvailable(6) && isEnemyAvailable(7) &&
-                                isEnemyAvailable(8) && isEnemyAvailable(9) && spawnTimeCount == Max_Player_Bullets)
+                                isEnemyAvailable(8) && isEnemyAvailable(9) && spawnTimeCount == 20)
                             {
                                 theEnemyHandler.findAvailableEnemy().spawnEnemy(
                                     new Vector2(60, -100),
