@@ -25,7 +25,7 @@ namespace OVERKILL2
         /// </summary>
         public float AngleBetween(Vector2 pointA, Vector2 pointB)
         {
-            float rotated = (float)(Math.Atan2(pointA.Y - pointB.Y, pointA.X - pointB.X))-(float)(MathHelper.PiOver2);
+            float rotated = (float)Math.Atan2(pointA.Y - pointB.Y, pointA.X - pointB.X) - MathHelper.PiOver2;
             if (float.IsNaN(rotated))
             {
                 return 0.0f;
@@ -51,8 +51,7 @@ namespace OVERKILL2
 
         public int toDegrees(double radians)
         {
-            double felling = radians * (180.0 / Math.PI); 
-            return (int)felling;
+            return (int)(radians * (180.0 / Math.PI));
         }
 
         public double RotateTowards(Vector2 target, Vector2 source, double Rotation )
@@ -60,17 +59,17 @@ namespace OVERKILL2
             // Signed gap between the wanted facing and the current one, wrapped so the turn goes
             // the short way.
             double rotated = RangeToPlusMinusPI(AngleBetween(target, source));
-            double l = RangeToPlusMinusPI( rotated - Rotation);
+            double difference = RangeToPlusMinusPI( rotated - Rotation);
             // Stored for shouldFire; it is offset by PI, so the in-range test there centres on a
             // gap of -PI, not 0.
-            angleDifference = l + Math.PI;
-            if (l > 0.0)
+            angleDifference = difference + Math.PI;
+            if (difference > 0.0)
             {
                 // Moves by rotationSpeed radians per call; 0.01 by default, so about 314 calls
                 // turn half a circle.
                 Rotation -= rotationSpeed;
             }
-            else if (l < 0.0)
+            else if (difference < 0.0)
             {
                 Rotation += rotationSpeed;
             }
