@@ -205,7 +205,7 @@ namespace OVERKILL2
             {
                 spritebatch.Draw(this.SpriteTexture,
                 new Vector2(rotatedCollisionRect.X + (rotatedCollisionRect.Width / 2), rotatedCollisionRect.Y + (rotatedCollisionRect.Height / 2)),
-                new Rectangle?(this.sourceRect),
+                this.sourceRect,
                 Color.White,
                 (float)(rotation + Math.PI),
                 new Vector2(SpriteRect.Width,SpriteRect.Height),
@@ -217,7 +217,7 @@ namespace OVERKILL2
             {
                 spritebatch.Draw(this.SpriteTexture,
                 new Vector2(rotatedCollisionRect.X + (rotatedCollisionRect.Width / 2), rotatedCollisionRect.Y + (rotatedCollisionRect.Height / 2)),
-                new Rectangle?(this.sourceRect),
+                this.sourceRect,
                 Color.White,
                 rotation,
                 new Vector2(SpriteRect.Width,SpriteRect.Height),
