@@ -108,7 +108,7 @@ namespace OVERKILL2
                         // while it is still entering.
                         if (this.canBeRemoved && this.isAlive && !this.isDefeated)
                         {
-                            if (this.Position.Y > 720 - this.sourceRect.Height * this.Scale)
+                            if (this.Position.Y > GraphicsHeight - this.sourceRect.Height * this.Scale)
                             {
                                 // Reversing the whole velocity also reverses any X component.
                                 // After the entry phase X is 0, so only vertical movement bounces.
@@ -118,7 +118,7 @@ namespace OVERKILL2
                             {
                                 this.Velocity *= -1;
                             }
-                            if (this.Position.X > 1280 - this.sourceRect.Width * this.Scale)
+                            if (this.Position.X > GraphicsWidth - this.sourceRect.Width * this.Scale)
                             {
                                 this.Velocity *= -1;
                             }
@@ -129,7 +129,7 @@ namespace OVERKILL2
                         }
                         else if (!this.canBeRemoved)
                         {
-                            if (this.Position.Y > 0 && this.Position.Y < 720 - this.sourceRect.Height * this.Scale && this.Position.X > 0 && this.Position.X < 1280 - this.sourceRect.Width * this.Scale)
+                            if (this.Position.Y > 0 && this.Position.Y < GraphicsHeight - this.sourceRect.Height * this.Scale && this.Position.X > 0 && this.Position.X < GraphicsWidth - this.sourceRect.Width * this.Scale)
                             {
                                 this.canBeRemoved = true;
                             }
@@ -159,7 +159,7 @@ namespace OVERKILL2
                         }
                         else if (!this.canBeRemoved)
                         {
-                            if (this.Position.Y > 0 && this.Position.Y < 720 - this.sourceRect.Height * this.Scale && this.Position.X > 0 && this.Position.X < 1280 - this.sourceRect.Width * this.Scale)
+                            if (this.Position.Y > 0 && this.Position.Y < GraphicsHeight - this.sourceRect.Height * this.Scale && this.Position.X > 0 && this.Position.X < GraphicsWidth - this.sourceRect.Width * this.Scale)
                             {
                                 this.canBeRemoved = true;
                             }
@@ -188,7 +188,7 @@ namespace OVERKILL2
                         }
                         else if (!this.canBeRemoved)
                         {
-                            if (this.Position.Y > 0 && this.Position.Y < 720 - this.sourceRect.Height * this.Scale && this.Position.X > 0 && this.Position.X < 1280 - this.sourceRect.Width * this.Scale)
+                            if (this.Position.Y > 0 && this.Position.Y < GraphicsHeight - this.sourceRect.Height * this.Scale && this.Position.X > 0 && this.Position.X < GraphicsWidth - this.sourceRect.Width * this.Scale)
                             {
                                 this.canBeRemoved = true;
                             }
@@ -197,7 +197,7 @@ namespace OVERKILL2
                 }
                 // Only the bottom and right edges remove the boss. Once defeated it drifts
                 // down-right at (1.5, 1.5), so it always leaves this way.
-                if (this.Position.Y > 720 + this.sourceRect.Height * this.Scale || this.Position.X > 1280 + this.sourceRect.Width * this.Scale)
+                if (this.Position.Y > GraphicsHeight + this.sourceRect.Height * this.Scale || this.Position.X > GraphicsWidth + this.sourceRect.Width * this.Scale)
                 {
                     removeBoss();
                 }

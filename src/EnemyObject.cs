@@ -115,7 +115,7 @@ namespace OVERKILL2
                 // An enemy becomes removable only once its whole sprite has been inside the
                 // 1280x720 screen. This keeps a ship that spawns off screen from being culled
                 // before it flies in.
-                if(SpriteRect.Y > 0 && SpriteRect.Y < 720 - sourceRect.Height * Scale && SpriteRect.X > 0 && SpriteRect.X < 1280 - sourceRect.Width * Scale)
+                if(SpriteRect.Y > 0 && SpriteRect.Y < GraphicsHeight - sourceRect.Height * Scale && SpriteRect.X > 0 && SpriteRect.X < GraphicsWidth - sourceRect.Width * Scale)
                 {
                     canBeRemoved = true;
                 }
