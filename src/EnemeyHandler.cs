@@ -94,7 +94,7 @@ namespace OVERKILL2
         /// <summary>
         /// A slot is free once its enemy is dead and its explosion has finished.
         /// </summary>
-        static bool isFree(EnemyObject enemy)
+        public static bool isFree(EnemyObject enemy)
         {
             return !enemy.isAlive && enemy.explosion.isDone;
         }

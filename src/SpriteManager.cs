@@ -1170,9 +1170,7 @@ namespace OVERKILL2
             // A slot counts as free only once the enemy is dead and its explosion animation has
             // finished. Reusing it earlier would restart the slot while its explosion is still
             // playing.
-            if (!theEnemyHandler.theEnemies[index].isAlive && theEnemyHandler.theEnemies[index].explosion.isDone)
-                return true;
-            return false;
+            return EnemeyHandler.isFree(theEnemyHandler.theEnemies[index]);
         }
 
         /// <summary>
